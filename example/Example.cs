@@ -40,6 +40,7 @@ public static partial class Example
         string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         try
         {
+            Application.StartNew(); // as in Unity, taps arrive after new objects' Start
             if (w.Length > 0) frames = Act(w);
         }
         catch (Exception e)

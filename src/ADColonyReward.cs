@@ -39,7 +39,7 @@ public class ADColonyReward : MonoBehaviour
 			GesamtCoins.RefreshCoins();	
 			// The score is total coins times 1,000,000, so 300 coins report 300,000,000. The
 			// callback result is ignored.
-			Social.ReportScore(CryptoPlayerPrefs.GetInt("TotalCoins")*1000000, "YOUR_LEADERBOARD_ID",
+			Social.ReportScore((long)CryptoPlayerPrefs.GetInt("TotalCoins")*1000000, "YOUR_LEADERBOARD_ID",
 			                   (bool success) => { if(success) {
 				}});
 		}

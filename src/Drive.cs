@@ -229,8 +229,8 @@ public void OnValueChange(){
 		// lowered.
 		if (CryptoPlayerPrefs.GetInt("Percent"+PlayerPrefs.GetInt("SelectedCar"))<=Level){
 		CryptoPlayerPrefs.SetInt("Percent"+PlayerPrefs.GetInt("SelectedCar"),Level);
-		// 250 total coins posts 250,000,000; the int product wraps once TotalCoins passes 2147.
-		Social.ReportScore(CryptoPlayerPrefs.GetInt("TotalCoins")*1000000,"YOUR_LEADERBOARD_ID",(bool success) => {
+		// 250 total coins posts 250,000,000.
+		Social.ReportScore((long)CryptoPlayerPrefs.GetInt("TotalCoins")*1000000,"YOUR_LEADERBOARD_ID",(bool success) => {
         });}
 	
 		HasWon=true;

@@ -277,7 +277,7 @@ namespace UnityEngine
             return GameObject.all.SelectMany(g => g.components.OfType<Behaviour>()).ToArray();
         }
 
-        static void StartNew()
+        internal static void StartNew()
         {
             foreach (var b in Live())
                 if (!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; b.Call("Start"); }

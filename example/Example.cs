@@ -82,8 +82,8 @@ public static partial class Example
             case "release": g.SendMessage("OnPress", false); break;
             case "gear": Get("Gear").GetComponent<UISlider>().value = Number(w[1]); break;
             case "steer": Get("Car").GetComponent<Drive>().SteerAngleMobile = Number(w[1]); break;
-            case "enter": g.SendMessage("OnTriggerEnter", Get(w[2]).GetComponent<Collider>()); break;
-            case "exit": g.SendMessage("OnTriggerExit", Get(w[2]).GetComponent<Collider>()); break;
+            case "enter": g.SendMessage("OnTriggerEnter", Collider(w[2])); break;
+            case "exit": g.SendMessage("OnTriggerExit", Collider(w[2])); break;
             case "hit": Get("Car").SendMessage("OnCollisionEnter", new Collision { transform = g.transform }); break;
             case "move": g.transform.position = new Vector3(Number(w[2]), 0, Number(w[3])); break;
             case "wait": return Math.Max(1, Application.Frames(Number(w[1])));
@@ -103,6 +103,11 @@ public static partial class Example
         GameObject g = GameObject.Find(name) ?? GameObject.FindGameObjectWithTag(name);
         if (g == null) throw new ArgumentException("no object " + name);
         return g;
+    }
+
+    static Collider Collider(string name)
+    {
+        return Get(name).GetComponent<Collider>() ?? throw new ArgumentException(name + " has no collider");
     }
 
     static float Number(string text)

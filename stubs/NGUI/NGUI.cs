@@ -41,7 +41,7 @@ public class UISlider : MonoBehaviour
 
 public class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, BounceIn }
+    public enum Method { BounceIn }
     public Method method;
     public float duration = 1;
     public List<Action> onFinished = new List<Action>();

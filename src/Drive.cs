@@ -93,8 +93,9 @@ void Start () {
 		Slider=GameObject.FindGameObjectWithTag("Gear").GetComponent<UISlider>();
 		// localPosition is used as-is, so CENTEROFMASS must sit directly under the car.
 		rigidbody.centerOfMass=CENTEROFMASS.localPosition;
-		CrashSound=(AudioClip)Resources.LoadAssetAtPath("Assets/Sounds/Crash.mp3", typeof(AudioClip));
-		BrakeSound=(AudioClip)Resources.LoadAssetAtPath("Assets/Sounds/Brake.mp3", typeof(AudioClip));
+		// Loaded from Assets/Resources/Sounds, which a built player keeps.
+		CrashSound=(AudioClip)Resources.Load("Sounds/Crash", typeof(AudioClip));
+		BrakeSound=(AudioClip)Resources.Load("Sounds/Brake", typeof(AudioClip));
 		AnzeigenTween=GameObject.Find("Background1").GetComponent<TweenPosition>();
 		PedalTween=GameObject.Find("PedalAll").GetComponent<TweenPosition>();
 		SteerWheel=GameObject.Find("Wheel1").GetComponent<TweenPosition>();
@@ -206,8 +207,8 @@ public void OnValueChange(){
 	}
 
 	public void Failed(){
-	// died makes the crash sound and End run at most once.
-	if (!died){
+	// died makes the crash sound and End run at most once, and Done keeps them from running after a win.
+	if (!died&&!Done){
 	HasFailed=true;
 	if (CrashSoundIsComing){MyAudioSource.PlayOneShot(CrashSound);}
 	End();

@@ -12,7 +12,8 @@ public class FadeInC : MonoBehaviour
 
     void OnGUI(){
     // Alpha moves fadeSpeed per second in fadeDir, clamped to 0..1; at 0.3 a full fade takes about
-    // 3.3 s.
+    // 3.3 s. OnGUI runs for several events a frame, so alpha steps on the repaint alone.
+    if (Event.current.type==EventType.Repaint)
     alpha += fadeDir * fadeSpeed * Time.deltaTime;
 	alpha = Mathf.Clamp01(alpha);
 

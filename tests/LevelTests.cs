@@ -123,6 +123,9 @@ public class LevelTests
         string o = Game.Run("enter Spot AiCar");
         Assert.DoesNotContain("sound: Crash", o);
         Assert.Contains("+EndPanel", o);
+        Game.Level(1);
+        Game.Run("gear 0", "enter Spot Car", "gear 0.5");
+        Assert.DoesNotContain("sound: Crash", Game.Run("hit Wall"));
     }
 
     [Fact]

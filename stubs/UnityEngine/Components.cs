@@ -79,9 +79,9 @@ namespace UnityEngine
     public static class Resources
     {
         // A blank clip named after the file.
-        public static Object LoadAssetAtPath(string assetPath, Type type)
+        public static Object Load(string path, Type type)
         {
-            return new AudioClip { name = Path.GetFileNameWithoutExtension(assetPath) };
+            return new AudioClip { name = Path.GetFileName(path) };
         }
     }
 
@@ -92,6 +92,15 @@ namespace UnityEngine
     }
 
     public class Texture2D : Object { }
+
+    // OnGUI runs once for each of these events in a frame.
+    public enum EventType { Layout, Repaint }
+
+    public class Event
+    {
+        public static Event current;
+        public EventType type;
+    }
 
     public static class GUI
     {

@@ -268,7 +268,11 @@ namespace UnityEngine
                 if (frame >= i.next && invokes.Contains(i)) { i.next += i.every; i.target.Call(i.method); }
             Each("FixedUpdate");
             Each("LateUpdate");
-            Each("OnGUI");
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = type };
+                Each("OnGUI");
+            }
             if (pending != null) Load();
         }
 

@@ -22,8 +22,7 @@ public TweenPosition Tween;
 		Tween.enabled=true;
 		Tween.ResetToBeginning();
 		Vector3 old=Tween.from;
-		Vector3 neu=Tween.to;
-		Tween.from=neu;
+		Tween.from=Tween.to;
 		Tween.to=old;
 		Tween.Play(true);
 	}

@@ -105,8 +105,7 @@ void Start () {
 		EndPanel.SetActive(false);
 		CoinLabel.text="$ "+CoinsToGet.ToString();
 
-		GameObject go=GameObject.Find("Pedals");
-		PedalsPanel=go.GetComponent<UIPanel>();
+		PedalsPanel=GameObject.Find("Pedals").GetComponent<UIPanel>();
 	if (GameObject.FindGameObjectWithTag("CountUp")!=null){
 	CountScript=GameObject.FindGameObjectWithTag("CountUp").GetComponent<CountUp>();}
 	if (GameObject.FindGameObjectWithTag("AiCar")!=null){
@@ -219,8 +218,7 @@ public void OnValueChange(){
 		
 		// "Level7" gives 7 and unlocks "<car>Level8"; a non-numeric remainder makes int.Parse
 		// throw.
-		string level = Application.loadedLevelName.ToString().Replace("Level",string.Empty);
-		int Level = int.Parse(level);
+		int Level = int.Parse(Application.loadedLevelName.Replace("Level",string.Empty));
 		print(Level.ToString());
 		print((Level+1).ToString());
 		PlayerPrefsX.SetBool(PlayerPrefs.GetInt("SelectedCar")+"Level"+(Level+1) ,true);

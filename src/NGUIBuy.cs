@@ -21,8 +21,7 @@ public class NGUIBuy : MonoBehaviour
         if (ButtonType == ButtonTypes.Buy)
         {
             WindowScale = GameObject.Find("FreeCoins").GetComponent<TweenScale>();
-            float me = CryptoPlayerPrefs.GetInt("Percent" + CarNumber.ToString());
-            PercentLabel.text = (System.Math.Round(me / 15f, 2) * 100).ToString() + "%";
+            PercentLabel.text = (System.Math.Round(CryptoPlayerPrefs.GetInt("Percent" + CarNumber.ToString()) / 15f, 2) * 100).ToString() + "%";
             Refresh();
         }
     }

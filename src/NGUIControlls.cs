@@ -135,10 +135,9 @@ public class NGUIControlls : MonoBehaviour
             if (ButtonType == ButtonTypes.Next)
             {
                 GoogleAdScript.Show();
-                string Me = Application.loadedLevelName.ToString().Replace("Level", string.Empty);
-                int I = int.Parse(Me);
-                I++;
-                Application.LoadLevel(I + "Level");
+                int Level = int.Parse(Application.loadedLevelName.Replace("Level", string.Empty));
+                Level++;
+                Application.LoadLevel(Level + "Level");
             }
             if (ButtonType == ButtonTypes.TryAgain)
             {

@@ -1,6 +1,6 @@
 // The example: does the part of Unity's scenes and of the player. It builds each scene in code,
 // with the wiring that the editor would hold, and turns typed commands into taps, pedal presses,
-// gear moves and physics contacts, printing what changed on screen after each (shared/design.md).
+// gear moves and physics contacts, printing what changed on screen after each.
 using System;
 using System.Globalization;
 using System.Linq;

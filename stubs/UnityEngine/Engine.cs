@@ -1,5 +1,5 @@
 // Stand-in for the Unity 4 engine core (not Unity's code): objects, components, the script
-// lifecycle, the frame clock, scene loading and PlayerPrefs, as shared/design.md describes.
+// lifecycle, the frame clock, scene loading and PlayerPrefs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
